@@ -493,7 +493,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
         _tAvaliableCoinCount.text = string.Empty + PlayerPrefs.GetInt(GlobalVariables.sTotalCoinsAvaliable);
         _sharepop.gameObject.SetActive(false);
         _UnlockPopUp.gameObject.SetActive(true);
-        GlobalVariables.mMenuState = eMENU_STATE.TrainSelection;
+        GlobalVariables.mMenuState = eMENU_STATE.UnlockTrainsPopUp;
 
 
     }
@@ -839,13 +839,14 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
 
 	
-		SetVisibilityOfBuyButton(trainID);
+		SetVisibilityOfBuyButton(GlobalVariables.i_CurrentTrainSelected + 1);
 	}
 
     void openpopup()
     {
         Debug.Log("open....");
-        _UnlockPopUp.gameObject.SetActive(false);
+        _UnlockPopUp.gameObject.SetActive(true);
+        GlobalVariables.mMenuState = eMENU_STATE.UnlockTrainsPopUp;
 
     }
 
@@ -1080,6 +1081,8 @@ public partial class TrainSelectionHandler : MonoBehaviour
 	void ShowUnlockTrainPopUP()
 	{
 		GlobalVariables.mMenuState = eMENU_STATE.LevelSelection;
+        // A state change still pending from the train page's entry then keeps taps blocked too.
+        _state = eMENU_STATE.LevelSelection;
         _TrainSelectionUI.ReverseAll();
         Invoke("callTrainUnlockAfterDelay", 0.5f);
 	}
@@ -1092,14 +1095,17 @@ public partial class TrainSelectionHandler : MonoBehaviour
             GameConfigs2018.GotoSubscribePage();
         }
 
-        // The current train is unlocked three seconds later whether or not the subscribe page was
-        // opened.
+        // The train shown now is unlocked three seconds later whether or not the subscribe page
+        // was opened.
+        iShareTrainID = GlobalVariables.i_CurrentTrainSelected + 1;
         Invoke("Unlocktrain", 3);
     }
 
+    int iShareTrainID;
+
     void Unlocktrain()
     {
-        int trainID = GlobalVariables.i_CurrentTrainSelected + 1;
+        int trainID = iShareTrainID;
         OnUnlockTrain(trainID);
 
     }

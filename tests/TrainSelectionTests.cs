@@ -267,7 +267,7 @@ public class TrainSelectionTests
 		Assert.True(ImageShows("Play"));
 		Assert.True(Shows("UnlockPopUp"));
 		Engine.Advance(1);
-		Assert.False(Shows("UnlockPopUp"));
+		Assert.True(Shows("UnlockPopUp"));
 	}
 
 	[Fact]
@@ -280,7 +280,7 @@ public class TrainSelectionTests
 		handler.SetCoinAndClose();
 		Assert.Equal("777", TextOf("Coins"));
 		Assert.True(Shows("UnlockPopUp"));
-		Assert.Equal(eMENU_STATE.TrainSelection, GlobalVariables.mMenuState);
+		Assert.Equal(eMENU_STATE.UnlockTrainsPopUp, GlobalVariables.mMenuState);
 	}
 
 	[Fact]
