@@ -78,11 +78,11 @@ public partial class TrainSelectionHandler : MonoBehaviour
     "1870","1885","1900","1905","1915"
     };
 
-    private string[] claimmm = new string[12]{
+    private string[] claimTexts = new string[12]{
     "Claim","Réclamation","Reclamar","Reclamar","Richiesta","Vordering",
     "Получить","Anspruch","요청","要請","索取",RevesreTxt("إفادة")
     };
-    private string[] gameNtinstalled = new string[12]{
+    private string[] gameNotInstalledTexts = new string[12]{
     "Game not installed,Please try again",
     "Jeu non installés, Veuillez essayer à nouveau",
     "Juego no instalado, por favor inténtalo de nuevo",
@@ -96,7 +96,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
     "游戏未被安装 请再试一次",
     RevesreTxt("لم يتم إعداد اللعبة، من فضلك حاول مرة أخرى")
     };
-    private string[] dnlnget = new string[12] {
+    private string[] downloadAndGetCoinsTexts = new string[12] {
     "Download & get *** coins free",
     "Télécharger et obtient *** pièces gratuites",
     "Descarga y consigue *** monedas gratis",
@@ -110,7 +110,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
     "下载和获取 *** 免费金币",
     RevesreTxt("حمل و واحصل على *** عملة مجاناً")
     };
-    private string[] dnlgame = new string[12] {
+    private string[] downloadGameTexts = new string[12] {
     "Download Game",
     "Télécharger le jeu",
     "Descargar juego",
@@ -124,7 +124,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
     "下载游戏",
     RevesreTxt("تحميل اللعبة")
     };
-    private string[] yess = new string[12] {
+    private string[] yesTexts = new string[12] {
     "Yes",
     "Oui",
     "Sí",
@@ -138,7 +138,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
     "是",
     RevesreTxt("نعم")
     };
-    private string[] noo = new string[12] {
+    private string[] noTexts = new string[12] {
     "No",
     "Non",
     "No",
@@ -153,7 +153,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
     RevesreTxt("لا")
     };
 
-    private string[] freecash = new string[12] {
+    private string[] freeCashTexts = new string[12] {
     "Free Cash",
     "Argent gratuit",
     "Dinero gratis",
@@ -168,12 +168,11 @@ public partial class TrainSelectionHandler : MonoBehaviour
     RevesreTxt("عملات مجانية")
 };
 
-    private int multiplyVal = 1;
+    private int previousTrainOffset = 1;
 
-    public static string RevesreTxt(string aa)
+    public static string RevesreTxt(string text)
     {
-        string bb = ArabicSupport.ArabicFixer.Fix(aa);
-        return bb;
+        return ArabicSupport.ArabicFixer.Fix(text);
     }
 
 
@@ -635,17 +634,17 @@ public partial class TrainSelectionHandler : MonoBehaviour
     void setRotationBaseToTrainProperExitAniamtion()
     {
 		_CenterRotatingBase.GetComponent<CenterBaseRotation>().enabled = false;
-		// multiplyVal points at the previously selected train: +1 after Prev, -1 after Next,
-		// because the index has already changed by then.
-		iTween.RotateTo(_CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected+multiplyVal].mf_AngleForTrain,"time",1f,"easetype",iTween.EaseType.linear, "islocal", true));
+		// previousTrainOffset points at the previously selected train: +1 after Prev, -1 after
+		// Next, because the index has already changed by then.
+		iTween.RotateTo(_CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected+previousTrainOffset].mf_AngleForTrain,"time",1f,"easetype",iTween.EaseType.linear, "islocal", true));
 		Invoke("MoveTrainToItsPosition", 1f);
     }
 
 	void MoveTrainToItsPosition()
     {
-        _selectionTrainScrs [GlobalVariables.i_CurrentTrainSelected+multiplyVal].setParent (null);
-		GameObject trainToBeMoved = _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected+multiplyVal].gameObject;
-		iTween.MoveTo(trainToBeMoved, iTween.Hash("position",_selectionTrainScrs [GlobalVariables.i_CurrentTrainSelected+multiplyVal]._startPos,"time",3f,"delay",0.25f,"easetype",iTween.EaseType.easeInOutQuad));
+        _selectionTrainScrs [GlobalVariables.i_CurrentTrainSelected+previousTrainOffset].setParent (null);
+		GameObject trainToBeMoved = _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected+previousTrainOffset].gameObject;
+		iTween.MoveTo(trainToBeMoved, iTween.Hash("position",_selectionTrainScrs [GlobalVariables.i_CurrentTrainSelected+previousTrainOffset]._startPos,"time",3f,"delay",0.25f,"easetype",iTween.EaseType.easeInOutQuad));
         Invoke("setRotatingBaseToProperEntryRotation", 3.1f);
 
     }
@@ -662,7 +661,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
         }
 		// Prev and Next call OnButtonClickForTrainChange and the UI hide in opposite orders; both
 		// schedule the button refresh after 0.8 s.
-		multiplyVal=1;
+		previousTrainOffset=1;
         OnButtonClickForTrainChange();
         trainSelectionUIVisibility(false);
         Invoke("SetButtonvisibilityInStart", 0.8f);
@@ -676,7 +675,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
            GlobalVariables.i_CurrentTrainSelected = GlobalVariables.iTotalTrainsAvalaiable - 1;
             return;
         }
-		multiplyVal=-1;
+		previousTrainOffset=-1;
         trainSelectionUIVisibility(false);
         Invoke("SetButtonvisibilityInStart", 0.8f);
         OnButtonClickForTrainChange();
@@ -824,17 +823,17 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
 		trainDataUnlocked = newStringToBeSet;
 
-		int sTotalTrainsUnlocked = PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked);
-		sTotalTrainsUnlocked++;
+		int iTotalTrainsUnlocked = PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked);
+		iTotalTrainsUnlocked++;
 
 		// The count is capped at the number of trains, so it cannot exceed the total even if it
 		// was set higher elsewhere.
-		if(sTotalTrainsUnlocked > GlobalVariables.iTotalTrainsAvalaiable )
+		if(iTotalTrainsUnlocked > GlobalVariables.iTotalTrainsAvalaiable )
 		{
-			sTotalTrainsUnlocked = GlobalVariables.iTotalTrainsAvalaiable;
+			iTotalTrainsUnlocked = GlobalVariables.iTotalTrainsAvalaiable;
 		}
 		Debug.Log(trainDataUnlocked);
-		PlayerPrefs.SetInt(GlobalVariables.sTotalTrainsUnlocked,sTotalTrainsUnlocked);
+		PlayerPrefs.SetInt(GlobalVariables.sTotalTrainsUnlocked,iTotalTrainsUnlocked);
 		PlayerPrefs.SetString(GlobalVariables.sTrainsUnlockedString,trainDataUnlocked);
 
 
