@@ -267,8 +267,8 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
     void DisablePages(bool trainsele = false, bool Shoppage = false)
     {
-        _trainselectionpage.gameObject.SetActive(trainsele);
-        _Shoppage.gameObject.SetActive(Shoppage);
+        _trainselectionpage.SetActive(trainsele);
+        _Shoppage.SetActive(Shoppage);
     }
 
 
@@ -384,7 +384,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
                     SoundController.Instance.OnButtonClick();
                     // The store content has two pages; x = -732 shows the second and x = 254 the
                     // first, matching the reset in OnShopClick. Only one arrow is shown at a time.
-                    iTween.MoveTo(contentViewer.gameObject, iTween.Hash("x", -732, "islocal", true));
+                    iTween.MoveTo(contentViewer, iTween.Hash("x", -732, "islocal", true));
                     prev_btn.SetActive(true);
                     Next_btn.SetActive(false);
                 }
@@ -392,7 +392,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
                 {
                     SoundController.Instance.OnButtonClick();
 
-                    iTween.MoveTo(contentViewer.gameObject, iTween.Hash("x", 254, "islocal", true));
+                    iTween.MoveTo(contentViewer, iTween.Hash("x", 254, "islocal", true));
                     Next_btn.SetActive(true);
                     prev_btn.SetActive(false);
                 }
@@ -491,7 +491,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
         _tAvaliableCoinCount.text = string.Empty + PlayerPrefs.GetInt(GlobalVariables.sTotalCoinsAvaliable);
         _sharepop.gameObject.SetActive(false);
-        _UnlockPopUp.gameObject.SetActive(true);
+        _UnlockPopUp.SetActive(true);
         GlobalVariables.mMenuState = eMENU_STATE.UnlockTrainsPopUp;
 
 
@@ -522,7 +522,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
 	{
 		// Train IDs are 1-based: selected index 0 is train 1.
 		int trainID = GlobalVariables.i_CurrentTrainSelected+1;
-		int iCost = getTrainCost(GlobalVariables.i_CurrentTrainSelected+1);
+		int iCost = getTrainCost(trainID);
 		int iCoins = PlayerPrefs.GetInt(GlobalVariables.sTotalCoinsAvaliable);
 
 
@@ -538,7 +538,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
 			PlayerPrefs.SetInt(GlobalVariables.sTotalCoinsAvaliable, iCoins);
 			SetCoinAndStarData();
 			CheckWhetherTrainUnlocked(trainID);
-			SetVisibilityOfBuyButton(GlobalVariables.i_CurrentTrainSelected+1);
+			SetVisibilityOfBuyButton(trainID);
 			CheckAllTrainsUnlocked();
 		}
 		else 
@@ -844,7 +844,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
     void openpopup()
     {
         Debug.Log("open....");
-        _UnlockPopUp.gameObject.SetActive(true);
+        _UnlockPopUp.SetActive(true);
         GlobalVariables.mMenuState = eMENU_STATE.UnlockTrainsPopUp;
 
     }
@@ -915,9 +915,7 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
 
             _tTrainCost.text = string.Empty ;
-            string trainDataUnlocked = PlayerPrefs.GetString(GlobalVariables.sTrainsUnlockedString);
-
-            Debug.Log(trainDataUnlocked);
+            Debug.Log(PlayerPrefs.GetString(GlobalVariables.sTrainsUnlockedString));
         }
         else
         {
@@ -960,13 +958,13 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
 		  }
 
-          _tTrainCost.text = string.Empty + iCost;
+          _tTrainCost.text = iCost;
         }
 	      // trainID indexes the 20-entry spec arrays at trainID - 1, so it must be 1 to 20.
-	      Train_name_txt.text=string.Empty + Train_names[trainID - 1];
-          Train_pType_txt.text= string.Empty + Train_ptype[trainID - 1];
-          Train_Guage_txt.text=string.Empty + Train_Guage[trainID - 1];
-          Train_pOut_txt.text= string.Empty + Train_pOut[trainID - 1]+"KW";
+	      Train_name_txt.text=Train_names[trainID - 1];
+          Train_pType_txt.text= Train_ptype[trainID - 1];
+          Train_Guage_txt.text=Train_Guage[trainID - 1];
+          Train_pOut_txt.text= Train_pOut[trainID - 1]+"KW";
 
         // The unlock-all button hides once at most one train is still locked, e.g. at 19 of 20
         // owned.
@@ -1104,21 +1102,20 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
     void Unlocktrain()
     {
-        int trainID = iShareTrainID;
-        OnUnlockTrain(trainID);
+        OnUnlockTrain(iShareTrainID);
 
     }
     void callTrainUnlockAfterDelay()
     {
         _state = eMENU_STATE.UnlockTrainsPopUp;
-        _UnlockPopUp.gameObject.SetActive(true);
+        _UnlockPopUp.SetActive(true);
         Invoke("ChnageState", 1f);
 	}
 
 	void CloseUnlockTrainPopUp()
 	{
 		GlobalVariables.mMenuState = eMENU_STATE.LevelSelection;
-        _UnlockPopUp.gameObject.SetActive(false);
+        _UnlockPopUp.SetActive(false);
 
 
         Invoke("SetTrainSelectionAfterDelay", 0.75f);
