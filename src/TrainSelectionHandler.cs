@@ -927,38 +927,38 @@ public partial class TrainSelectionHandler : MonoBehaviour
 
             _gPlayButton.gameObject.GetComponent<Button>().interactable = false;
           _gBuyButton.gameObject.GetComponent<Button>().interactable = true;
-          string iCost = string.Empty;
+          string sCost = string.Empty;
 		  // These display prices are text only; the amount actually charged comes from
 		  // getTrainCost, so a change to one must be matched in the other. The figures use lakh
 		  // grouping, e.g. "1,00,000" is 100000.
 		  switch(trainID)
 		  {
-			case 1:iCost = string.Empty;	    break;
-			case 2:iCost = "5,000";		break;
-			case 3:iCost = "10,000";	break;
-			case 4:iCost = "15,000";	break;
-			case 5:iCost = "20,000";	break;
-			case 6:iCost = "30,000";	break;
-			case 7:iCost = "45,000";	break;
-			case 8:iCost = "60,000";	break;
-			case 9:iCost = "1,00,000";  break;
-			case 10:iCost = "1,10,000"; break;
-			case 11:iCost = "1,20,000"; break;
-			case 12:iCost = "1,30,000"; break;
-			case 13:iCost = "1,40,000"; break;
-			case 14:iCost = "1,50,000"; break;
-			case 15:iCost = "1,60,000"; break;
-			case 16:iCost = "1,70,000"; break;
-			case 17:iCost = "1,80,000"; break;
-			case 18:iCost = "1,90,000"; break;
-			case 19:iCost = "1,95,000"; break;
-			case 20:iCost = "2,00,000"; break;
+			case 1:sCost = string.Empty;	    break;
+			case 2:sCost = "5,000";		break;
+			case 3:sCost = "10,000";	break;
+			case 4:sCost = "15,000";	break;
+			case 5:sCost = "20,000";	break;
+			case 6:sCost = "30,000";	break;
+			case 7:sCost = "45,000";	break;
+			case 8:sCost = "60,000";	break;
+			case 9:sCost = "1,00,000";  break;
+			case 10:sCost = "1,10,000"; break;
+			case 11:sCost = "1,20,000"; break;
+			case 12:sCost = "1,30,000"; break;
+			case 13:sCost = "1,40,000"; break;
+			case 14:sCost = "1,50,000"; break;
+			case 15:sCost = "1,60,000"; break;
+			case 16:sCost = "1,70,000"; break;
+			case 17:sCost = "1,80,000"; break;
+			case 18:sCost = "1,90,000"; break;
+			case 19:sCost = "1,95,000"; break;
+			case 20:sCost = "2,00,000"; break;
 			
 
 
 		  }
 
-          _tTrainCost.text = iCost;
+          _tTrainCost.text = sCost;
         }
 	      // trainID indexes the 20-entry spec arrays at trainID - 1, so it must be 1 to 20.
 	      Train_name_txt.text=Train_names[trainID - 1];
